@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SetName : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public enum Difficulty
+{
+    easy,
+    hard,
+}
+
+public enum DayTime
+{
+    day,
+    night
+}

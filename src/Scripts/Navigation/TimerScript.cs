@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class TimerScript : MonoBehaviour {
+
+    public UILabel label;
+
+    private float start, end, timer;
+    private bool onGoing = false;
+
+    void FixedUpdate()
+    {
+        if (timer > 0)
+        {
+            timer -= Time.deltaTime;
+        }
+        else
+        {
+            timer = 0;
+            if (onGoing)
+            {
+                onGoing = false;
+                end = Time.time;
+                label.enabled = false;
+            }
+        }
+    }
+
+    void Update()
+    {
+        label.text = timer.ToString("F1");
+    }
+
+    public void Activate(float x)
+    {
+        start = Time.time;
+        timer = x;
+        label.enabled = true;
+        onGoing = true;
+    }
+
+}
