@@ -1,0 +1,52 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the example as a player would and types its commands; returns what they printed.
+/// </summary>
+static class Play
+{
+    static StringWriter output;
+
+    public static void Start(string prefsFile = null)
+    {
+        GameManager.multiplier = 1;
+        GameManager.slowSpeed = 1f;
+        GameManager.hasPowerUp = GameManager.lightLies = GameManager.superCollector = false;
+        Host.Out = output = new StringWriter();
+        Commands.Start(prefsFile);
+        Run("seed 7");
+    }
+
+    public static string Run(params string[] lines)
+    {
+        int from = output.GetStringBuilder().Length;
+        foreach (string line in lines) Commands.Run(line);
+        return output.ToString().Substring(from);
+    }
+
+    public static void Menu(string prefsFile = null)
+    {
+        Start(prefsFile);
+        Run("wait 5.04");
+    }
+
+    public static Player Game(string mode = "Normal Mode")
+    {
+        Menu();
+        Run("click " + mode, "wait 0.02");
+        return Get<Player>("Player");
+    }
+
+    public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+    /// <summary>
+    /// The line that show prints for this object.
+    /// </summary>
+    public static string Shown(string name) => Host.Show().Split('\n').Select(l => l.Trim()).First(l => l.StartsWith(name + " "));
+}
