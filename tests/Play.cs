@@ -43,6 +43,37 @@ static class Play
         return Get<Player>("Player");
     }
 
+    /// <summary>
+    /// A ball from the cannon's own prefab, below the cannon and flying up; it has had its Start.
+    /// </summary>
+    public static CannonBall Ball(Colors colour = Colors.red, bool powerUp = false)
+    {
+        var go = (GameObject)Object.Instantiate(Get<Player>("Player").cannonBallPrefab, new Vector3(0, -3, 0), Quaternion.identity);
+        CannonBall ball = go.GetComponent<CannonBall>();
+        ball.SetTheColor(colour);
+        ball.powerUp = powerUp;
+        Run("wait 0.02");
+        return ball;
+    }
+
+    /// <summary>
+    /// Moves the ball onto the cannon for one frame.
+    /// </summary>
+    public static string Touch(CannonBall ball)
+    {
+        ball.transform.position = Get<Transform>("Player").position;
+        return Run("wait 0.02");
+    }
+
+    public static string CatchPowerUp(PowerUp power)
+    {
+        CannonBall ball = Ball(powerUp: true);
+        ball.GetComponent<PowerUps>().power = power;
+        return Touch(ball);
+    }
+
+    public static Colors NotGoal() => (Colors)(((int)Player.goalColor + 1) % 3);
+
     public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
     /// <summary>
