@@ -47,30 +47,22 @@ public class GameTests
     }
 
     [Fact]
-    public void DraggingPushesTheCannonUpToSpeedThreeAndItWrapsAtTheEdges()
+    public void DraggingPushesTheCannonInvertedAndSlowUnderPowerUpsUpToSpeedThreeAndItWraps()
     {
         Player player = Play.Game();
         Play.Run("drag 1 0 0.2");
         Assert.Equal(2.7f, player.rigidbody.velocity.x, 2);
+        Player.invertControls = -1;
+        GameManager.slowSpeed = 0.2f;
+        Play.Run("drag 1 0 0.2");
+        GameManager.slowSpeed = 1f;
+        Assert.Equal(2.7f - 0.54f, player.rigidbody.velocity.x, 2);
         Play.Run("drag 1 1 1");
         Assert.Equal(3f, player.rigidbody.velocity.magnitude, 2);
         player.transform.position = new Vector3(8.2f, 0, 0);
         player.rigidbody.velocity = new Vector3(3, 0, 0);
         Play.Run("wait 0.1");
         Assert.InRange(player.transform.position.x, -8.5f, -8f);
-    }
-
-    [Theory]
-    [InlineData(-1, 1f, -2.7f)]
-    [InlineData(1, 0.2f, 0.54f)]
-    public void InvertedControlsPushTheOtherWayAndSnailModeSlower(int invert, float slow, float speed)
-    {
-        Player player = Play.Game();
-        Player.invertControls = invert;
-        GameManager.slowSpeed = slow;
-        Play.Run("drag 1 0 0.2");
-        GameManager.slowSpeed = 1f;
-        Assert.Equal(speed, player.rigidbody.velocity.x, 2);
     }
 
     [Fact]
@@ -261,7 +253,7 @@ public class GameTests
         Play.Run("wait 0.92");
         Color first = Play.Get<UILabel>("Retry").color;
         Play.Run("wait 1");
-        Assert.True(System.Math.Abs(first.r - Play.Get<UILabel>("Retry").color.r) + System.Math.Abs(first.g - Play.Get<UILabel>("Retry").color.g) > 0.5f);
+        Assert.True(Play.Distance(first, Play.Get<UILabel>("Retry").color) > 0.5f);
         Assert.EndsWith("play start\nload Game\n", Play.Run("click Retry"));
         Play.Run("wait 0.02");
         Assert.Equal(1, GameManager.modeLevel);

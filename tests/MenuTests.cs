@@ -53,9 +53,13 @@ public class MenuTests
     [Theory]
     [InlineData("Normal Mode", 0)]
     [InlineData("Impossible Mode", 1)]
-    public void AModeClickPlaysStartAndLoadsTheGameInThatMode(string mode, int level)
+    public void ModeLabelsCycleColoursAndAClickPlaysStartAndLoadsTheGameInThatMode(string mode, int level)
     {
         Play.Menu();
+        Play.Run("wait 0.92");
+        Color first = Play.Get<UILabel>(mode).color;
+        Play.Run("wait 1");
+        Assert.True(Play.Distance(first, Play.Get<UILabel>(mode).color) > 0.5f);
         Assert.Equal("play start\nload Game\n", Play.Run("click " + mode));
         Assert.Equal(level, GameManager.modeLevel);
         Assert.Equal("Game", Application.loadedLevelName);

@@ -72,6 +72,8 @@ static class Play
         return Touch(ball);
     }
 
+    public static float Distance(Color a, Color b) => System.Math.Abs(a.r - b.r) + System.Math.Abs(a.g - b.g) + System.Math.Abs(a.b - b.b);
+
     public static Colors NotGoal() => (Colors)(((int)Player.goalColor + 1) % 3);
 
     public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
