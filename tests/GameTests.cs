@@ -117,15 +117,18 @@ public class GameTests
         Assert.Contains(sound, said);
     }
 
-    [Fact]
-    public void BallsGetQuickerAtEachScoreStepAndFiringFasterFrom45()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void BallsGetQuickerAtEachScoreStepAndFiringFasterFrom45(int multiplier)
     {
         Play.Game();
+        GameManager.multiplier = multiplier;
         var table = new[] { (0, 2, 1.5f), (14, 2, 1.5f), (15, 2, 2f), (25, 2, 2.5f), (35, 2, 3f), (45, 1, 4f), (55, 1, 5f), (60, 1, 5f) };
         int score = 0;
         foreach (var (at, shootTime, speed) in table)
         {
-            for (; score < at; score++) EventManager.EnableIncreaseScore();
+            for (; score < at; score += multiplier) EventManager.EnableIncreaseScore();
             Play.Run("wait 0.02");
             Assert.Equal((shootTime, speed), (GameManager.shootTime, GameManager.cannonBallSpeed));
         }

@@ -137,35 +137,35 @@ public class GameManager : MonoBehaviour
       }
       break;
 
-      case 15:
+      case >= 15 and < 25:
       {
         shootTime = 2;
         cannonBallSpeed = 2.0f;
       }
       break;
         
-      case 25:
+      case >= 25 and < 35:
       {
         shootTime = 2;
         cannonBallSpeed = 2.5f;
       }
       break;
         
-      case 35:
+      case >= 35 and < 45:
       {
         shootTime = 2;
         cannonBallSpeed = 3.0f;
       }
       break;
         
-      case 45:
+      case >= 45 and < 55:
       {
           shootTime = 1;
           cannonBallSpeed = 4.0f;
       }
       break;
         
-      case 55:
+      case >= 55:
       {
         shootTime = 1;
         cannonBallSpeed = 5.0f;
