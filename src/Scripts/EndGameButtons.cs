@@ -7,11 +7,11 @@ using System.Collections;
 
 public class EndGameButtons : MonoBehaviour {
 
-  private int x = 1;
+  private int colorNumber = 1;
   private UILabel label;
-  private Color cyan;
-  private Color red;
-  private Color green;
+  private Color firstColor;
+  private Color secondColor;
+  private Color thirdColor;
 
 	/// <summary>
  	/// Initialise the label and assign the colors of the buttons.
@@ -20,15 +20,15 @@ public class EndGameButtons : MonoBehaviour {
     label = GetComponent<UILabel> ();
     if (gameObject.name == "Retry")
     {
-      cyan = Color.red;
-      red = Color.green;
-      green = Color.cyan;
+      firstColor = Color.red;
+      secondColor = Color.green;
+      thirdColor = Color.cyan;
     }
     else
     {
-      cyan = Color.cyan;
-      red = Color.red;
-      green = Color.green;
+      firstColor = Color.cyan;
+      secondColor = Color.red;
+      thirdColor = Color.green;
     }
     StartCoroutine (LerpColor (1));
   }
@@ -58,17 +58,17 @@ public class EndGameButtons : MonoBehaviour {
   /// Lerp between colors.
 	/// </summary>
 	void Update () {
-    if (x == 1)
+    if (colorNumber == 1)
     {
-      label.color = Color.Lerp (label.color, cyan, Time.deltaTime * 3);
+      label.color = Color.Lerp (label.color, firstColor, Time.deltaTime * 3);
     }
-    if (x == 2)
+    if (colorNumber == 2)
     {
-      label.color = Color.Lerp (label.color, red, Time.deltaTime * 3);
+      label.color = Color.Lerp (label.color, secondColor, Time.deltaTime * 3);
     }
-    if (x == 3)
+    if (colorNumber == 3)
     {
-      label.color = Color.Lerp (label.color, green, Time.deltaTime * 3);
+      label.color = Color.Lerp (label.color, thirdColor, Time.deltaTime * 3);
     }
   }
 
@@ -76,15 +76,15 @@ public class EndGameButtons : MonoBehaviour {
   {
     yield return new WaitForSeconds (t);
 
-    x += 1;
+    colorNumber += 1;
 
     yield return new WaitForSeconds (t);
 
-    x += 1;
+    colorNumber += 1;
 
     yield return new WaitForSeconds (t);
 
-    x = 1;
+    colorNumber = 1;
 
     StartCoroutine (LerpColor (1));
   }

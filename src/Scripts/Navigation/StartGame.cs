@@ -10,15 +10,15 @@ public class StartGame : MonoBehaviour {
         label = GetComponent<UILabel>();
         if (gameObject.name == "Impossible Mode")
         {
-            cyan = Color.red;
-            red = Color.green;
-            green = Color.cyan;
+            firstColor = Color.red;
+            secondColor = Color.green;
+            thirdColor = Color.cyan;
         }
         else
         {
-            cyan = Color.cyan;
-            red = Color.red;
-            green = Color.green;
+            firstColor = Color.cyan;
+            secondColor = Color.red;
+            thirdColor = Color.green;
         }
 
         StartCoroutine(LerpColor(1f));
@@ -42,8 +42,8 @@ public class StartGame : MonoBehaviour {
         Application.LoadLevel("Game");
     }
 
-    private int x = 1;
-    private Color cyan, red, green;
+    private int colorNumber = 1;
+    private Color firstColor, secondColor, thirdColor;
 	void Update () 
     {
 
@@ -52,30 +52,30 @@ public class StartGame : MonoBehaviour {
             Application.Quit();
         }
 
-        if (x == 1)
+        if (colorNumber == 1)
         {
-            label.color = Color.Lerp(label.color, cyan, Time.deltaTime * 3);
+            label.color = Color.Lerp(label.color, firstColor, Time.deltaTime * 3);
         }        
-        if (x == 2)
+        if (colorNumber == 2)
         {
-            label.color = Color.Lerp(label.color, red, Time.deltaTime * 3);
+            label.color = Color.Lerp(label.color, secondColor, Time.deltaTime * 3);
         }       
-        if (x == 3)
+        if (colorNumber == 3)
         {
-            label.color = Color.Lerp(label.color, green, Time.deltaTime * 3);
+            label.color = Color.Lerp(label.color, thirdColor, Time.deltaTime * 3);
         }
 	}
 
     IEnumerator LerpColor(float t)
     {
         yield return new WaitForSeconds(t);
-        x++;
+        colorNumber++;
 
         yield return new WaitForSeconds(t);
-        x++;
+        colorNumber++;
 
         yield return new WaitForSeconds(t);
-        x = 1;
+        colorNumber = 1;
         StartCoroutine(LerpColor(1));
     }
 }
