@@ -138,13 +138,13 @@ public class EventManager : MonoBehaviour
   /// <summary>
   /// Calls the Submit a score event.
   /// </summary>
-  /// <param name="x">Formatted score value</param>
-  /// <param name="y">Numerical score value</param>
-  public static void EnableSubmitScores(string x, int y)
+  /// <param name="score">Formatted score value</param>
+  /// <param name="scoreVal">Numerical score value</param>
+  public static void EnableSubmitScores(string score, int scoreVal)
   {
     if (SubmitScore != null)
     {
-      SubmitScore(x, y);
+      SubmitScore(score, scoreVal);
     }
   }
 }

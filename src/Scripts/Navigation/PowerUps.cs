@@ -132,8 +132,8 @@ public class PowerUps : MonoBehaviour {
 
     void RandomPowerUp()
     {
-        int x = Random.Range(1, 9);
-        switch (x)
+        int rand = Random.Range(1, 9);
+        switch (rand)
         {
             case 1:
                 power = PowerUp.X2;

@@ -30,10 +30,10 @@ public class TimerScript : MonoBehaviour {
         label.text = timer.ToString("F1");
     }
 
-    public void Activate(float x)
+    public void Activate(float time)
     {
         start = Time.time;
-        timer = x;
+        timer = time;
         label.enabled = true;
         onGoing = true;
     }
